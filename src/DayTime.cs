@@ -1,0 +1,5 @@
+using UnityEngine;
+public enum DayTime
+{
+    Moring, Day, Evening, Night
+}

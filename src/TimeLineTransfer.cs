@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class TimeLineTransfer : MonoBehaviour
+{
+    public string destinationScence;
+    public string tpName;
+    void Start()
+    {
+        
+    }
+    public void Transfer()
+    {
+        ScenceChangeManager.instanceSence.GetDestinstion(destinationScence, tpName);
+    }
+}
