@@ -51,7 +51,7 @@ public class ItemOnWorld : MonoBehaviour
      }
     public void AddNewItem()
     {
-        if (thisItem.Objtype == ItemType.food)
+        if (thisItem.Objtype == ItemType.item)
         {
             if (!playerInventory.itemList.Contains(thisItem))
             {
