@@ -1,0 +1,32 @@
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Resets the engine and the scripts' static singletons between tests; Start then builds the
+/// example's scenes and runs up to the Village's first frame.
+/// </summary>
+static class World
+{
+    public static void Reset()
+    {
+        Engine.Reset();
+        foreach (FieldInfo field in typeof(GameManager).Assembly.GetTypes().SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)))
+        {
+            if (typeof(Object).IsAssignableFrom(field.FieldType)) field.SetValue(null, null);
+        }
+    }
+
+    public static void Start()
+    {
+        Reset();
+        Scenes.Start();
+    }
+
+    public static MyPlayerAction.PlayerAction1Actions Keys => GameManager.instanceGM.inputAction.PlayerAction1;
+
+    public static Transform Player => playercontrol.playerInstance.transform;
+}
