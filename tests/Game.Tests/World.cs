@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Reflection;
+using TMPro;
 using UnityEngine;
 using Xunit;
 
@@ -29,4 +30,6 @@ static class World
     public static MyPlayerAction.PlayerAction1Actions Keys => GameManager.instanceGM.inputAction.PlayerAction1;
 
     public static Transform Player => playercontrol.playerInstance.transform;
+
+    public static string Text(string path) => GameObject.Find(path).GetComponent<TextMeshProUGUI>().text;
 }
