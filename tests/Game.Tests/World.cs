@@ -31,5 +31,12 @@ static class World
 
     public static Transform Player => playercontrol.playerInstance.transform;
 
+    /// <summary>Puts the player there and runs a frame, so triggers enter and exit.</summary>
+    public static void PlayerAt(float x, float y)
+    {
+        Player.position = new Vector3(x, y, 0);
+        Engine.Step();
+    }
+
     public static string Text(string path) => GameObject.Find(path).GetComponent<TextMeshProUGUI>().text;
 }
