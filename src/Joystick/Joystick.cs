@@ -17,7 +17,6 @@ public class Joystick : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoint
     [SerializeField] private AxisOptions axisOptions = AxisOptions.Both;
 
     private RectTransform baseRect;
-    private Camera cam;
     private Vector2 input = Vector2.zero;
 
     protected virtual void Start()
@@ -33,10 +32,9 @@ public class Joystick : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoint
 
     public void OnDrag(PointerEventData eventData)
     {
-        cam = eventData.pressEventCamera;
         Vector2 radius = background.sizeDelta / 2;
         input = (eventData.position - (Vector2)background.position) / radius;
-        HandleInput(input.magnitude, input.normalized, radius, cam);
+        HandleInput(input.magnitude, input.normalized, radius, eventData.pressEventCamera);
         handle.anchoredPosition = input * radius;
     }
 
@@ -58,12 +56,13 @@ public class Joystick : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoint
     }
 
     /// <summary>
-    /// The background's anchoredPosition that puts it at the screen point.
+    /// The background's anchoredPosition that puts it at the screen point (an overlay canvas needs
+    /// no camera).
     /// </summary>
     protected Vector2 ScreenPointToAnchoredPosition(Vector2 screenPosition)
     {
         Vector2 localPoint;
-        RectTransformUtility.ScreenPointToLocalPointInRectangle(baseRect, screenPosition, cam, out localPoint);
+        RectTransformUtility.ScreenPointToLocalPointInRectangle(baseRect, screenPosition, null, out localPoint);
         return localPoint;
     }
 }

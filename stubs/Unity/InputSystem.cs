@@ -7,7 +7,7 @@ namespace UnityEngine.InputSystem
     public class InputAction
     {
         bool enabled;
-        public string name { get; }
+        readonly string name;
         public event Action<CallbackContext> performed;
         public event Action<CallbackContext> canceled;
 

@@ -82,8 +82,6 @@ namespace UnityEngine
         public Transform transform { get; }
         public GameObject gameObject => this;
 
-        public GameObject() : this("New Game Object") { }
-
         /// <summary>A RectTransform in the list replaces the Transform.</summary>
         public GameObject(string name, params Type[] components)
         {

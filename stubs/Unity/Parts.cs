@@ -62,7 +62,7 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public float orthographicSize = 5;
+        readonly float orthographicSize = 5;
 
         /// <summary>The first enabled camera tagged MainCamera.</summary>
         public static Camera main => Engine.Behaviours<Camera>().FirstOrDefault(c => c.CompareTag("MainCamera"));

@@ -27,7 +27,7 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public Vector3 velocity;
-        public float mass = 1;
+        float mass = 1;
 
         public void AddForce(Vector3 force, ForceMode mode)
         {

@@ -7,7 +7,7 @@ namespace UnityEngine.Playables
     public class PlayableDirector : Behaviour
     {
         public double duration;
-        public double time;
+        double time;
         bool playing;
         public event Action<PlayableDirector> stopped;
 

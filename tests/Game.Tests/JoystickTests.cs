@@ -10,7 +10,7 @@ public class JoystickTests
     static PointerEventData At(float x, float y) => new PointerEventData { position = new Vector2(x, y) };
 
     /// <summary>A stick at (200, 200) whose background has a radius of 50.</summary>
-    static T Stick<T>(AxisOptions axis = AxisOptions.Both) where T : Joystick
+    static T Stick<T>(AxisOptions axis = AxisOptions.Both, JoystickType type = JoystickType.Fixed) where T : Joystick
     {
         GameObject root = Scenes.Make("Stick", null, 200, 200, typeof(RectTransform));
         root.SetActive(false);
@@ -20,6 +20,7 @@ public class JoystickTests
         Engine.SetField(stick, "background", background.transform);
         Engine.SetField(stick, "handle", Scenes.Make("Handle", background.transform, 0, 0, typeof(RectTransform)).transform);
         Engine.SetField(stick, "axisOptions", axis);
+        if (stick is VariableJoystick) Engine.SetField(stick, "joystickType", type);
         root.SetActive(true);
         Engine.Step();
         return stick;
@@ -66,6 +67,19 @@ public class JoystickTests
         stick.OnDrag(At(550, 300));
         Assert.Equal(new Vector2(500, 300), (Vector2)Background(stick).position);
         Assert.Equal(1f, stick.Horizontal, 3);
+    }
+
+    [Fact]
+    public void VariableStickTakesTheBehaviourOfItsType()
+    {
+        VariableJoystick stick = Stick<VariableJoystick>(type: JoystickType.Dynamic);
+        Assert.False(Background(stick).gameObject.activeSelf);
+        stick.OnPointerDown(At(400, 300));
+        Assert.True(Background(stick).gameObject.activeSelf);
+        stick.OnDrag(At(550, 300));
+        Assert.Equal(new Vector2(500, 300), (Vector2)Background(stick).position);
+        stick.OnPointerUp(At(550, 300));
+        Assert.False(Background(stick).gameObject.activeSelf);
     }
 
     [Fact]
