@@ -133,12 +133,18 @@ namespace UnityEngine
         /// <summary>Calls the method on every MonoBehaviour of the object that has it, private too.</summary>
         public void SendMessage(string methodName)
         {
+            if (!Broadcast(methodName)) Debug.LogError($"SendMessage {methodName} has no receiver on {name}");
+        }
+
+        /// <summary>Calls the message on each MonoBehaviour that has it; false when none has.</summary>
+        internal bool Broadcast(string message, params object[] args)
+        {
             bool received = false;
             foreach (MonoBehaviour behaviour in components.OfType<MonoBehaviour>().ToList())
             {
-                received |= Engine.Call(behaviour, methodName);
+                received |= Engine.Call(behaviour, message, args);
             }
-            if (!received) Debug.LogError($"SendMessage {methodName} has no receiver on {name}");
+            return received;
         }
 
         /// <summary>"A/B" finds the active object B that is a child of an active object A.</summary>

@@ -47,7 +47,7 @@ namespace UnityEngine
 
         internal static void Simulate()
         {
-            foreach (Rigidbody2D body in Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Rigidbody2D>()).ToList())
+            foreach (Rigidbody2D body in Object.FindObjectsOfType<Rigidbody2D>())
             {
                 body.transform.position += (Vector3)(body.velocity * Time.fixedDeltaTime);
             }
@@ -84,11 +84,7 @@ namespace UnityEngine
         {
             foreach (var (self, other) in new[] { (a, b), (b, a) })
             {
-                if (!self.gameObject.activeInHierarchy) continue;
-                foreach (MonoBehaviour behaviour in self.gameObject.components.OfType<MonoBehaviour>().ToList())
-                {
-                    Engine.Call(behaviour, message, other);
-                }
+                if (self.gameObject.activeInHierarchy) self.gameObject.Broadcast(message, other);
             }
         }
     }
