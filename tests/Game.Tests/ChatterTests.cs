@@ -10,8 +10,8 @@ public class ChatterTests
         World.Start();
         GameObject npc = Scenes.Make("Fisher", null, 5, -5, typeof(BoxCollider2D), typeof(LittleTextNpc));
         npc.GetComponent<LittleTextNpc>().npcText = "Fine day!";
-        World.Player.position = new Vector3(5, -5, 0);
-        Engine.Step(2);
+        World.PlayerAt(5, -5);
+        Engine.Step();
         LittleText bubble = Object.FindObjectOfType<LittleText>();
         Assert.Same(npc, bubble.npc);
         Assert.Equal("Fine day!", bubble.GetComponentInChildren<TextMeshProUGUI>().text);
@@ -19,10 +19,8 @@ public class ChatterTests
 
         Engine.Step(150);
         Assert.Null(Object.FindObjectOfType<LittleText>());
-        World.Player.position = Vector3.zero;
-        Engine.Step();
-        World.Player.position = new Vector3(5, -5, 0);
-        Engine.Step();
+        World.PlayerAt(0, 0);
+        World.PlayerAt(5, -5);
         Assert.Equal("Fine day!", Object.FindObjectOfType<LittleText>().ltString);
     }
 

@@ -12,8 +12,7 @@ public class DialogueTests
     public void VillagerTalksItsFirstLinesThenItsIdleLine()
     {
         Material outline = GameObject.Find("Villager").GetComponent<Renderer>().material;
-        World.Player.position = new Vector3(0, 2, 0);
-        Engine.Step();
+        World.PlayerAt(0, 2);
         Assert.Equal(1, outline.GetFloat("_isSelected"));
         World.Keys.Talk.Press();
         Assert.Equal("Mei", World.Text("Canvas/DialogueBox/Name"));
@@ -25,8 +24,7 @@ public class DialogueTests
         World.Keys.Talk.Press();
         Assert.Equal("Nice weather today.", World.Text("Canvas/DialogueBox/Text"));
 
-        World.Player.position = Vector3.zero;
-        Engine.Step();
+        World.PlayerAt(0, 0);
         Assert.Equal(0, outline.GetFloat("_isSelected"));
     }
 
@@ -43,8 +41,7 @@ public class DialogueTests
         npc story = elder.GetComponent<npc>();
         story.animBeforeTalk = timeline;
         story.lines.Add(new DialogueContent { character = Scenes.mei, ContentText = "Long ago...", diaOptions = new List<DiaOptions>() });
-        World.Player.position = new Vector3(6, 5, 0);
-        Engine.Step();
+        World.PlayerAt(6, 5);
         Assert.False(hidden.activeSelf);
 
         World.Keys.Talk.Press();
