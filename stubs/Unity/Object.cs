@@ -123,7 +123,8 @@ namespace UnityEngine
 
         public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
-        public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
+        /// <summary>Itself whatever its state, then the active children depth first.</summary>
+        public T GetComponentInChildren<T>() => components.OfType<T>().Concat(GetComponentsInChildren<T>()).FirstOrDefault();
 
         /// <summary>Itself first, then the children depth first; active objects only.</summary>
         public T[] GetComponentsInChildren<T>() => Engine.Tree(this).Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToArray();

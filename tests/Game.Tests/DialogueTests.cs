@@ -31,8 +31,9 @@ public class DialogueTests
     [Fact]
     public void StoryNpcTalksWhenItsTimelineStopsAndIsGoneAfter()
     {
-        GameObject hidden = Scenes.Make("Ghost", null, 20, 20, typeof(SpriteRenderer), typeof(npc));
+        GameObject hidden = Scenes.Make("Ghost", null, 20, 20, typeof(SpriteRenderer), typeof(BoxCollider2D), typeof(npc));
         hidden.GetComponent<npc>().开局自启动 = false;
+        hidden.tag = "npc";
         GameObject elder = Scenes.Make("Elder", null, 6, 6, typeof(SpriteRenderer), typeof(BoxCollider2D), typeof(npc));
         elder.tag = "npc";
         GameObject timeline = Scenes.Make("Timeline", elder.transform, 0, 0, typeof(PlayableDirector));
@@ -52,6 +53,12 @@ public class DialogueTests
         GameManager.instanceGM.DialogueNext();
         Engine.Step();
         Assert.True(elder == null);
+
+        hidden.SetActive(true);
+        hidden.GetComponent<npc>().lines.Add(new DialogueContent { character = Scenes.mei, ContentText = "Boo.", diaOptions = new List<DiaOptions>() });
+        World.PlayerAt(20, 19);
+        World.Keys.Talk.Press();
+        Assert.Equal("Boo.", World.Text("Canvas/DialogueBox/Text"));
     }
 
     [Fact]
