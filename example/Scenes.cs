@@ -242,7 +242,8 @@ public static class Scenes
         ItemOnWorldOf(Make("Apple", null, 3, 0, typeof(SpriteRenderer), typeof(BoxCollider2D), typeof(Animator), typeof(ItemOnWorld)), apple);
         GameObject zone = Make("EnemyZone", null, -7, 0, typeof(BoxCollider2D), typeof(EnemyControl));
         zone.GetComponent<BoxCollider2D>().size = new Vector2(6, 6);
-        GameObject slime = Make("Slime", zone.transform, 0, 0, typeof(SpriteRenderer), typeof(BoxCollider2D), typeof(Enemy));
+        GameObject slime = Make("Slime", zone.transform, 0, 0, typeof(BoxCollider2D), typeof(Enemy));
+        Make("Face", slime.transform, 0, 0, typeof(SpriteRenderer));
         slime.tag = "Enemy";
         Enemy enemy = slime.GetComponent<Enemy>();
         enemy.goods = new[] { dropPrefab };

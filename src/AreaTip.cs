@@ -18,7 +18,10 @@ public class AreaTip : MonoBehaviour
 
     private void OnTriggerEnter2D(Collider2D other)
     {
-        UIManage.ShowAreaName(地名);
-        Destroy(gameObject);
+        if (other.CompareTag("Player"))
+        {
+            UIManage.ShowAreaName(地名);
+            Destroy(gameObject);
+        }
     }
 }

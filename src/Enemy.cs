@@ -34,7 +34,7 @@ public class Enemy : MonoBehaviour
     {
         hp = maxHP;
         player = GameObject.FindGameObjectWithTag("Player").GetComponent<Transform>();
-        ChildFace = GetComponentInChildren<Transform>();
+        ChildFace = GetComponentInChildren<SpriteRenderer>().transform;
         sp = GetComponentInChildren<SpriteRenderer>();
         tran = GetComponent<Transform>();
         beHurting = false;

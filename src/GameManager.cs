@@ -120,10 +120,9 @@ public class GameManager : MonoBehaviour
             // Remove drops a single entry, matching one Add per enter.
             pickObj.Remove(ex.Obj);
         }
-        if (ex.Obj.CompareTag("npc") || ex.Obj.CompareTag("TransferPoint"))
+        if ((ex.Obj.CompareTag("npc") || ex.Obj.CompareTag("TransferPoint")) && ex.Obj == talkObj)
         {
-            // Leaving any npc or TransferPoint clears talkObj, even if it is not the current
-            // target.
+            // Only leaving the current target clears talkObj.
             talkObj = null;
         }
     }
@@ -182,8 +181,8 @@ public class GameManager : MonoBehaviour
     {
         bagIsOpened = !bagIsOpened;
         bag.SetActive(bagIsOpened);
-        // Control is off exactly while the bag is open.
-        canControl = !bagIsOpened;
+        // Control is off while the bag or the character menu is open.
+        canControl = !bagIsOpened && !charaterMenuisOpen;
         UIManage.RefrashhItem();
     }
 
@@ -191,7 +190,7 @@ public class GameManager : MonoBehaviour
     {
         charaterMenuisOpen = !charaterMenuisOpen;
         charaterMenu.SetActive(charaterMenuisOpen);
-        canControl = !charaterMenuisOpen;
+        canControl = !bagIsOpened && !charaterMenuisOpen;
     }
 
 

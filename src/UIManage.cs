@@ -183,6 +183,11 @@ public class UIManage : MonoBehaviour
     }
     public static void ShowText(LittleTextNpc _littleText)
     {
+        // An empty pool grows by another batch rather than failing.
+        if (instanceUI.littleText.Count == 0)
+        {
+            instanceUI.LittleTextPool();
+        }
         LittleText littleText = instanceUI.littleText.Dequeue();
         littleText.npc = _littleText.gameObject;
         littleText.ltString = _littleText.npcText;
@@ -211,6 +216,11 @@ public class UIManage : MonoBehaviour
         instanceUI.audioSource.volume = 1f;
         instanceUI.audioSource.PlayOneShot(instanceUI.pressClip);
 
+        // An empty pool grows by another batch rather than failing.
+        if (instanceUI.showGet.Count == 0)
+        {
+            instanceUI.ShowGetPool();
+        }
         ShowGetUI me = instanceUI.showGet.Dequeue();
         me.showGetText.text = item.itemName;
         me.showGetSelf.SetActive(true);

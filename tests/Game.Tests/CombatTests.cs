@@ -87,7 +87,7 @@ public class CombatTests
     public void HitsHurtKnockBackAndFlashUntilTheEnemyDropsItsGoods()
     {
         Enemy slime = Object.FindObjectOfType<Enemy>();
-        Material flash = slime.GetComponent<Renderer>().material;
+        Material flash = slime.GetComponentInChildren<Renderer>().material;
         Face(-1, 0);
         float x = slime.transform.position.x;
         Strike(slime.transform);
