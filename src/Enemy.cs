@@ -34,8 +34,8 @@ public class Enemy : MonoBehaviour
     {
         hp = maxHP;
         player = GameObject.FindGameObjectWithTag("Player").GetComponent<Transform>();
-        ChildFace = GetComponentInChildren<SpriteRenderer>().transform;
         sp = GetComponentInChildren<SpriteRenderer>();
+        ChildFace = sp.transform;
         tran = GetComponent<Transform>();
         beHurting = false;
         // Spawn position, the home that GoBack returns to.
