@@ -10,7 +10,7 @@ public class HaiDengJieXiaoDeng : MonoBehaviour
     float times = 0.1f;
 
     List<GameObject> dengs = new List<GameObject>();
-    int i = 0;
+    int dengIndex = 0;
 
     Collider2D coll;
 
@@ -33,14 +33,14 @@ public class HaiDengJieXiaoDeng : MonoBehaviour
 
         if (times < 0)
         {
-            if (i < dengCount)
+            if (dengIndex < dengCount)
             {
-                dengs[i].SetActive(true);
-                i++;
+                dengs[dengIndex].SetActive(true);
+                dengIndex++;
             }
             else
             {
-                i = 0;
+                dengIndex = 0;
             }
 
             times = 0.1f;

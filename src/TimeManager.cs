@@ -84,13 +84,13 @@ public class TimeManager : MonoBehaviour
         time = _time;
     }
 
-    float i;
+    float timer;
     void FixedUpdate()
     {
 
         // Each step adds 0.05 h once the accumulator reaches 1, which is every 1/timeSpeed
         // seconds. About 460 steps cover 0 to 23, roughly 460 s at timeSpeed 1.
-        if (i >= 1)
+        if (timer >= 1)
         {
             if (time < 23)
             {
@@ -102,10 +102,10 @@ public class TimeManager : MonoBehaviour
             }
             ReflashTime();
             LightSwitch();
-            i = 0;
+            timer = 0;
         }
 
-        i += Time.deltaTime * timeSpeed;
+        timer += Time.deltaTime * timeSpeed;
         
     }
 
