@@ -76,16 +76,16 @@ public class Enemy : MonoBehaviour
 
     void FollowPlayer()
     {
-        transform.position = Vector2.MoveTowards(transform.position, player.transform.position, moveSpeed * Time.deltaTime);
+        transform.position = Vector2.MoveTowards(transform.position, player.position, moveSpeed * Time.deltaTime);
         // Mirrors ChildFace when the enemy's x is less than the player's x plus one. Otherwise
         // normal scale is kept.
         if ((tran.position - player.position).x < 1f)
         {
-            ChildFace.transform.localScale = new Vector3(-1, 1, 1);
+            ChildFace.localScale = new Vector3(-1, 1, 1);
         }
         else
         {
-            ChildFace.transform.localScale = new Vector3(1, 1, 1);
+            ChildFace.localScale = new Vector3(1, 1, 1);
         }
 
     }
@@ -116,7 +116,7 @@ public class Enemy : MonoBehaviour
     {
         // Damage comes from the first object tagged Weapon in the scene, not from the collider
         // that hit.
-        behurted = GameObject.FindGameObjectWithTag("Weapon").gameObject.GetComponent<weaponControl>().weaponDamage;
+        behurted = GameObject.FindGameObjectWithTag("Weapon").GetComponent<weaponControl>().weaponDamage;
         hp -= behurted;
         HurtShader();
         Vector2 direction = tran.position - player.position;

@@ -47,7 +47,7 @@ public class GuGu : MonoBehaviour
     }
     public void BeHurted()
     {
-        behurted = GameObject.FindGameObjectWithTag("Weapon").gameObject.GetComponent<weaponControl>().weaponDamage;
+        behurted = GameObject.FindGameObjectWithTag("Weapon").GetComponent<weaponControl>().weaponDamage;
         HurtShader();
         Instantiate(goods, pos.position, Quaternion.identity);  //生成
         Destroy(this.gameObject);

@@ -52,7 +52,7 @@ public class HaiDengJieXiaoDeng : MonoBehaviour
     {
         // Each instance is parented here and placed at a random point in the collider's bounding
         // box, at z 0.
-        GameObject deng = Instantiate(xiaoDeng, transform.gameObject.transform.position, Quaternion.identity,transform.gameObject.transform);
+        GameObject deng = Instantiate(xiaoDeng, transform.position, Quaternion.identity,transform);
         float x = Random.Range(coll.bounds.min.x, coll.bounds.max.x);
         float y = Random.Range(coll.bounds.min.y, coll.bounds.max.y);
         deng.transform.position = new Vector3(x,y,0);

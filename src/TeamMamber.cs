@@ -51,7 +51,7 @@ public class TeamMamber : MonoBehaviour
     private void CloseTpPlayer()
     {        
         ani.SetBool("isMoving", true);
-        transform.position = Vector2.MoveTowards(transform.position, player.transform.position, moveSpeed * Time.deltaTime);
+        transform.position = Vector2.MoveTowards(transform.position, player.position, moveSpeed * Time.deltaTime);
     }
     private void OnTriggerEnter2D(Collider2D other)
     {

@@ -80,7 +80,6 @@ namespace UnityEngine
         bool active = true;
         public string tag = "Untagged";
         public Transform transform { get; }
-        public GameObject gameObject => this;
 
         /// <summary>A RectTransform in the list replaces the Transform.</summary>
         public GameObject(string name, params Type[] components)
