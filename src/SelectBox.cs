@@ -7,9 +7,9 @@ public class SelectBox : MonoBehaviour
     public void DestroyAllChildren()
     {
         // Destroy is deferred to frame end, so child indices stay valid through the loop.
-        for (int i = this.transform.childCount, j = 0; j < i; j++)
+        for (int i = 0; i < this.transform.childCount; i++)
         {
-            Destroy(this.transform.GetChild(j).gameObject);
+            Destroy(this.transform.GetChild(i).gameObject);
         }
     }
 }

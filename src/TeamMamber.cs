@@ -71,8 +71,6 @@ public class TeamMamber : MonoBehaviour
     }
     public void WatchPlayer()
     {
-        Vector3 focus = tran.position - player.position;  //瞭望方向
-        float angle = Vector3.Angle(transform.up, focus);  //角色面朝方向
         if (isFollowing == true)
         {
             ani.SetFloat("deltaX", player.position.x - tran.position.x);
