@@ -176,12 +176,12 @@ public class UIManage : MonoBehaviour
             LittleTextReturnPool(littleText);
         }
     }
-    public static void LittleTextReturnPool(LittleText _littleTextPrefabs)
+    public static void LittleTextReturnPool(LittleText _littleText)
     {
-        _littleTextPrefabs.gameObject.SetActive(false);
-        instanceUI.littleText.Enqueue(_littleTextPrefabs);
+        _littleText.gameObject.SetActive(false);
+        instanceUI.littleText.Enqueue(_littleText);
     }
-    public static void ShowText(LittleTextNpc _littleText)
+    public static void ShowText(LittleTextNpc _littleTextNpc)
     {
         // An empty pool grows by another batch rather than failing.
         if (instanceUI.littleText.Count == 0)
@@ -189,8 +189,8 @@ public class UIManage : MonoBehaviour
             instanceUI.LittleTextPool();
         }
         LittleText littleText = instanceUI.littleText.Dequeue();
-        littleText.npc = _littleText.gameObject;
-        littleText.ltString = _littleText.npcText;
+        littleText.npc = _littleTextNpc.gameObject;
+        littleText.ltString = _littleTextNpc.npcText;
         littleText.gameObject.SetActive(true);
     }
 
@@ -200,16 +200,16 @@ public class UIManage : MonoBehaviour
     {
         for (int i = 0; i < 8; i++)
         {
-            ShowGetUI prefabs = Instantiate(getItemUiPrefab,
+            ShowGetUI showGetUI = Instantiate(getItemUiPrefab,
             获取物品UI底板.transform.position, Quaternion.identity, 获取物品UI底板.transform.parent);
-            prefabs.transform.SetParent(获取物品UI底板.transform);
-            ShowGetReturnPool(prefabs);
+            showGetUI.transform.SetParent(获取物品UI底板.transform);
+            ShowGetReturnPool(showGetUI);
         }
     }
-    public static void ShowGetReturnPool(ShowGetUI showGetPrefabs)
+    public static void ShowGetReturnPool(ShowGetUI showGetUI)
     {
-        showGetPrefabs.showGetSelf.SetActive(false);
-        instanceUI.showGet.Enqueue(showGetPrefabs);
+        showGetUI.showGetSelf.SetActive(false);
+        instanceUI.showGet.Enqueue(showGetUI);
     }
     public static void ShowGet(Item item)
     {
@@ -221,9 +221,9 @@ public class UIManage : MonoBehaviour
         {
             instanceUI.ShowGetPool();
         }
-        ShowGetUI me = instanceUI.showGet.Dequeue();
-        me.showGetText.text = item.itemName;
-        me.showGetSelf.SetActive(true);
+        ShowGetUI showGetUI = instanceUI.showGet.Dequeue();
+        showGetUI.showGetText.text = item.itemName;
+        showGetUI.showGetSelf.SetActive(true);
 
     }
 
