@@ -21,7 +21,7 @@ public class CityTransfer : MonoBehaviour
         if(other.CompareTag("Player"))
         {
             UIManage.instanceUI.ReFlashTransferPlane();
-            ScenceChangeManager.instanceSence.GetDestinstion(scenceName, tpName);
+            ScenceChangeManager.instanceSence.GetDestination(scenceName, tpName);
         }
     }
 }

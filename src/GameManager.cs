@@ -183,7 +183,7 @@ public class GameManager : MonoBehaviour
         bag.SetActive(bagIsOpened);
         // Control is off while the bag or the character menu is open.
         canControl = !bagIsOpened && !charaterMenuisOpen;
-        UIManage.RefrashhItem();
+        UIManage.RefreshItem();
     }
 
     public void CharaterMenu()
@@ -229,7 +229,7 @@ public class GameManager : MonoBehaviour
         DialogueManager.instance.DialogueNext();
     }
 
-    IEnumerator PickObejct()
+    IEnumerator PickObject()
     {
         for (int i = 0; i < pickObj.Count; i++)
         {

@@ -62,7 +62,7 @@ public class ItemOnWorld : MonoBehaviour
             {
                 thisItem.itemHeld += 1;
             }
-            UIManage.RefrashhItem();
+            UIManage.RefreshItem();
 
             UIManage.ShowGet(thisItem);
         }
@@ -77,7 +77,7 @@ public class ItemOnWorld : MonoBehaviour
             {
                 thisItem.itemHeld += 1;
             }
-            UIManage.RefrashhItem();
+            UIManage.RefreshItem();
 
             UIManage.ShowGet(thisItem);
         }
@@ -92,7 +92,7 @@ public class ItemOnWorld : MonoBehaviour
             {
                 thisItem.itemHeld += 1;
             }
-            UIManage.RefrashhItem();
+            UIManage.RefreshItem();
             UIManage.ShowGet(thisItem);
         }
         Destroy(gameObject);

@@ -77,7 +77,7 @@ public class ScenceChangeManager : MonoBehaviour
     /// </summary>
     /// <param name="_destinationScence"></param> 目标场景
     /// <param name="_tpName"></param>              传送点名
-    public void GetDestinstion(string _destinationScence, string _tpName)
+    public void GetDestination(string _destinationScence, string _tpName)
     {
         destinationScence = _destinationScence;
         tpName = _tpName;

@@ -10,6 +10,6 @@ public class TimeLineTransfer : MonoBehaviour
     }
     public void Transfer()
     {
-        ScenceChangeManager.instanceSence.GetDestinstion(destinationScence, tpName);
+        ScenceChangeManager.instanceSence.GetDestination(destinationScence, tpName);
     }
 }

@@ -24,6 +24,6 @@ public class TransferButton : MonoBehaviour
     public void Transfer()
     {
         UIManage.instanceUI.ReFlashTransferPlane();
-        ScenceChangeManager.instanceSence.GetDestinstion(scenceName, tpName);
+        ScenceChangeManager.instanceSence.GetDestination(scenceName, tpName);
     }
 }

@@ -9,13 +9,13 @@ public class TransferPointOnMap : MonoBehaviour
     private Renderer ren;
 
 
-    TeamMamber[] teamMemders;
+    TeamMamber[] teamMembers;
     private void Awake()
     {
     }
     void Start()
     {
-        teamMemders = FindObjectsOfType<TeamMamber>();
+        teamMembers = FindObjectsOfType<TeamMamber>();
         Playertran();
         ren = GetComponentInChildren<Renderer>();
 
@@ -29,9 +29,9 @@ public class TransferPointOnMap : MonoBehaviour
         if(ScenceChangeManager.instanceSence.tpName == transferPoint.tpName)  //比较名字，如果等于则将人物传送至该地点
         {
             playercontrol.playerInstance.transform.position = gameObject.transform.position - new Vector3(0, 1, 0);
-            for (int i = 0; i < teamMemders.Length; i++)
+            for (int i = 0; i < teamMembers.Length; i++)
             {
-                teamMemders[i].transform.position = gameObject.transform.position - new Vector3(i, 2, 0);
+                teamMembers[i].transform.position = gameObject.transform.position - new Vector3(i, 2, 0);
             }
         }
     }

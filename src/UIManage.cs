@@ -76,7 +76,7 @@ public class UIManage : MonoBehaviour
 
     public void OnEnable()
     {
-        RefrashhItem();
+        RefreshItem();
         instanceUI.itemInfo.text = "";
         instanceUI.itemN.text = "";
         useButton.enabled = false;
@@ -101,7 +101,7 @@ public class UIManage : MonoBehaviour
         newItem.slotNumber.text = item.itemHeld.ToString();
         newItem.slotID = item.cookID;
     }
-    public static void RefrashhItem()
+    public static void RefreshItem()
     {
         if (instanceUI.ActiveBag == BagType.item)
         {
@@ -154,17 +154,17 @@ public class UIManage : MonoBehaviour
     public void BagTurntoWeaponBag()
     {
         instanceUI.ActiveBag = BagType.weapon;
-        RefrashhItem();
+        RefreshItem();
     }
     public void BagTurntoItemBag()
     {
         instanceUI.ActiveBag = BagType.item;
-        RefrashhItem();
+        RefreshItem();
     }
     public void BagTurntoCookBag()
     {
         instanceUI.ActiveBag = BagType.cook;
-        RefrashhItem();
+        RefreshItem();
     }
     public void LittleTextPool()
     {

@@ -62,7 +62,7 @@ public class TravelTests
     public void TransferToAPointOfAnotherNameLeavesThePlayerWhereItWas()
     {
         World.PlayerAt(3, 3);
-        ScenceChangeManager.instanceSence.GetDestinstion("Harbour", "Lighthouse");
+        ScenceChangeManager.instanceSence.GetDestination("Harbour", "Lighthouse");
         Engine.Step(32);
         Assert.Equal("Harbour", Scene);
         Assert.Equal(new Vector3(3, 3, 0), World.Player.position);
