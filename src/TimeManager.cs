@@ -33,7 +33,7 @@ public class TimeManager : MonoBehaviour
 
     //早晚设置
     public Vector2 moringEveningSet;
-    [ColorUsageAttribute(false, false)]
+    [ColorUsage(false, false)]
     public Color moringEveningColor;
     //地图材质灯光控制各关Material
     public Material[] lightMaterials;
